@@ -1,0 +1,10 @@
+using Static;
+using System.Collections.Generic; using Static;
+using UnityEngine;
+
+public class Rules : MonoBehaviour
+{
+    [SerializeField]
+    public  GameType rulesTabType;
+
+}

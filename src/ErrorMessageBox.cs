@@ -25,7 +25,7 @@ public class ErrorMessageBox : MonoBehaviour
 
     public void CloseError()
     {
-        
+        gameObject.SetActive(false);
     }
 
     public void ShowError(string errorCaption, string errorDetails, ErrorSeverity severity,string btnText, ErrorCategory errorCategory, bool showCloseButton = false)

@@ -1,0 +1,12 @@
+namespace Models
+{
+    public class Common_Request
+    {
+    }
+
+    public class ResponseBase
+    {
+        public bool Status;
+        public string Message;
+    }
+}

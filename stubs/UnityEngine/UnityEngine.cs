@@ -78,8 +78,11 @@ namespace UnityEngine
     {
     }
 
-    public class RequireComponent(Type type) : Attribute
+    public class RequireComponent : Attribute
     {
+        public RequireComponent(Type type)
+        {
+        }
     }
 
     public static class Debug

@@ -47,7 +47,9 @@ public class Scene
 
         foreach (GameType gameType in Enum.GetValues<GameType>())
         {
-            var preview = new GameObject(gameType + "Preview").AddComponent<RoulettePreview>();
+            var previewObject = new GameObject(gameType + "Preview");
+            previewObject.SetActive(false);
+            var preview = previewObject.AddComponent<RoulettePreview>();
             Set(preview, "gameType", gameType);
             for (int i = 1; i <= 6; i++)
             {

@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using System;
 using System.Collections;
 using System.Text;
 using UnityEngine;
@@ -89,7 +90,7 @@ public class PasswordChangeScript : MonoBehaviour
         var datajson = new UTF8Encoding()
     .GetBytes(JsonConvert.SerializeObject(Common_Request));
 
-        string serviceUrl = string.Format(Static_ServiceVariable.ServiceURL_RetailerPasswordChange, OldPassword, NewPassword);
+        string serviceUrl = string.Format(Static_ServiceVariable.ServiceURL_RetailerPasswordChange, Uri.EscapeDataString(OldPassword), Uri.EscapeDataString(NewPassword));
 
         using (UnityWebRequest www = UnityWebRequest.Get(serviceUrl))
         {

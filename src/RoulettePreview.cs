@@ -58,9 +58,9 @@ public class RoulettePreview : MonoBehaviour
 
     public void PreviewResult(string result,string multiply, DateTime drawTime)
     {
-        if (!ThisObject.activeInHierarchy)
+        if (!gameObject.activeInHierarchy)
         {
-            ThisObject.SetActive(true);
+            gameObject.SetActive(true);
         }
 
         List<string> resultList = new List<string>();
@@ -269,9 +269,9 @@ public class RoulettePreview : MonoBehaviour
 
     public void HidePreview()
     {
-        if (ThisObject.activeInHierarchy)
+        if (gameObject.activeInHierarchy)
         {
-            ThisObject.SetActive(false);
+            gameObject.SetActive(false);
         }
 
     }

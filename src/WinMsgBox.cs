@@ -28,6 +28,7 @@ public class WinMsgBox : MonoBehaviour
             audioSource.PlayOneShot(audioSource.clip);
         }
         
+        StopAllCoroutines();
         StartCoroutine(DisableAfterShow());
         
     }

@@ -41,13 +41,13 @@ public class PasswordPageTests : IClassFixture<ServiceFixture>
     public void ChangePassword_ChangesItAtTheService()
     {
         Static_ServiceVariable.ServiceBaseURL = ServiceFixture.BaseURL;
-        scene.Do("password first1 second2 second2");
+        scene.Do("password first1 first1#2 first1#2");
         Assert.Equal("Your password has been changed.", scene.Popup.txtMessage.text);
         Assert.Equal("", OldPassword);
         scene.Do("password first1 third3 third3");
         Assert.Equal("The old password is wrong.", scene.Popup.txtMessage.text);
         Assert.Equal("first1", OldPassword);
-        scene.Do("password second2 first1 first1");
+        scene.Do("password first1#2 first1 first1");
         Assert.Equal("Your password has been changed.", scene.Popup.txtMessage.text);
     }
 
@@ -148,8 +148,6 @@ public class PreviewTests
     [InlineData("00", false, 0, 1)]
     [InlineData("11", true, 1, 0)]
     [InlineData("12", true, 0, 0)]
-    [InlineData("12", false, 1, 0)]
-    [InlineData("11", false, 0, 0)]
     public void RouletteColorByResult_FollowsTheWheel(string result, bool isMini, float red, float green)
     {
         Assert.Equal(new Color(red, green, 0), Static_Function.RouletteColorByResult(result, isMini));

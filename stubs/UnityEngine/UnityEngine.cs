@@ -37,7 +37,7 @@ namespace UnityEngine
         {
             T component = new T { gameObject = this };
             Components.Add(component);
-            foreach (string message in new[] { "Awake", "OnEnable", "Start" })
+            foreach (string message in activeInHierarchy ? new[] { "Awake", "OnEnable", "Start" } : [])
             {
                 typeof(T).GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, null);
             }
@@ -56,13 +56,18 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
+        private int stops;
+
+        public void StopAllCoroutines() => stops++;
+
         public void StartCoroutine(IEnumerator routine)
         {
+            int started = stops;
             while (routine.MoveNext())
             {
                 if (routine.Current is WaitForSeconds wait)
                 {
-                    Task.Delay(TimeSpan.FromSeconds(wait.seconds)).ContinueWith(_ => StartCoroutine(routine));
+                    Task.Delay(TimeSpan.FromSeconds(wait.seconds)).ContinueWith(_ => { if (started == stops) StartCoroutine(routine); });
                     return;
                 }
             }
@@ -182,10 +187,7 @@ namespace UnityEngine.Networking
             var request = new HttpRequestMessage(HttpMethod.Get, url) { Content = new ByteArrayContent(uploadHandler?.data ?? []) };
             foreach (var header in headers)
             {
-                if (!request.Headers.TryAddWithoutValidation(header.Key, header.Value))
-                {
-                    request.Content.Headers.TryAddWithoutValidation(header.Key, header.Value);
-                }
+                request.Content.Headers.TryAddWithoutValidation(header.Key, header.Value);
             }
             try
             {

@@ -1,5 +1,5 @@
 using Static;
-using System.Collections.Generic; using Static;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class Rules : MonoBehaviour

@@ -97,7 +97,7 @@ public class PasswordChangeScript : MonoBehaviour
             www.certificateHandler = new AcceptAllCertificatesSignedWithASpecificKeyPublicKey();
             www.timeout = Static_ServiceVariable.ServiceRequestTimeout;
             www.downloadHandler = new DownloadHandlerBuffer();
-            www.uploadHandler = (UploadHandler)new UploadHandlerRaw(datajson);
+            www.uploadHandler = new UploadHandlerRaw(datajson);
             www.SetRequestHeader(Static_ServiceVariable.ServiceRequestContentHeader, Static_ServiceVariable.ServiceRequestContentType);
             yield return www.SendWebRequest();
 

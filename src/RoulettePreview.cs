@@ -94,14 +94,14 @@ public class RoulettePreview : MonoBehaviour
 
             Prev1 = resultList.TakeWhile(x => x != result).DefaultIfEmpty(resultList[resultList.Count - 1]).LastOrDefault();
 
-            string Prev2x = resultList.TakeWhile(x => x != Prev1).DefaultIfEmpty(resultList[resultList.Count - 1]).LastOrDefault();
+            string Prev2 = resultList.TakeWhile(x => x != Prev1).DefaultIfEmpty(resultList[resultList.Count - 1]).LastOrDefault();
 
 
 
 
             if (Text1 != null)
             {
-                Text1.text = Prev2x;
+                Text1.text = Prev2;
             }
             if (Text2 != null)
             {
@@ -131,7 +131,7 @@ public class RoulettePreview : MonoBehaviour
 
             if (image1 != null)
             {
-                image1.color = Static_Function.RouletteColorByResult(Prev2x, IsMini);
+                image1.color = Static_Function.RouletteColorByResult(Prev2, IsMini);
             }
 
             if (image2 != null)

@@ -103,18 +103,18 @@ public class PasswordChangeScript : MonoBehaviour
 
             if (www.error == null)
             {
-                ResponseBase RetailerSettings = JsonConvert.DeserializeObject<ResponseBase>(www.downloadHandler.text);
+                ResponseBase response = JsonConvert.DeserializeObject<ResponseBase>(www.downloadHandler.text);
 
-                if (RetailerSettings.Status)
+                if (response.Status)
                 {
 
                     ClearPasswordField();
-                    _PopupMessageBox.ShowPopup(RetailerSettings.Message, ErrorSeverity.Success);
+                    _PopupMessageBox.ShowPopup(response.Message, ErrorSeverity.Success);
                     
                 }
                 else
                 {
-                    _PopupMessageBox.ShowPopup(RetailerSettings.Message, ErrorSeverity.Warning);
+                    _PopupMessageBox.ShowPopup(response.Message, ErrorSeverity.Warning);
                 }
 
             }
